@@ -60,6 +60,11 @@ internal class ServerImportEventReceiver : IDisposable
     {
     }
 
+    ~ServerImportEventReceiver()
+    {
+        Dispose(false);
+    }
+
     [HandleProcessCorruptedStateExceptions]
     protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
