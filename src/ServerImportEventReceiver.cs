@@ -31,8 +31,7 @@ internal class ServerImportEventReceiver : IDisposable
         ServerImportResult* p = pServerImportResult;
         if (p != null)
         {
-            // The size argument matches the one passed to new in SetHandles.
-            Module1.delete((void*)p, 1uL);
+            NativeMemory.Free(p);
             // Clearing the pointer makes later Release or Dispose calls skip the delete instead of
             // freeing the same block twice.
             pServerImportResult = null;
@@ -46,7 +45,7 @@ internal class ServerImportEventReceiver : IDisposable
         evntHandle = eventHandle;
         wndHandle = windowHandle;
         errHandle = errorEventHandle;
-        pServerImportResult = (ServerImportResult*)Module1.@new(1uL);
+        pServerImportResult = (ServerImportResult*)NativeMemory.AllocZeroed(1);
         GC.KeepAlive(this);
     }
 
