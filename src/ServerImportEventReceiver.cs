@@ -28,10 +28,9 @@ internal class ServerImportEventReceiver : IDisposable
 
     private unsafe void FreeServerImportResult()
     {
-        ServerImportResult* p = pServerImportResult;
-        if (p != null)
+        if (pServerImportResult != null)
         {
-            NativeMemory.Free(p);
+            NativeMemory.Free(pServerImportResult);
             // Clearing the pointer makes later Release or Dispose calls skip the delete instead of
             // freeing the same block twice.
             pServerImportResult = null;
